@@ -1,7 +1,9 @@
 using System;
 using System.AddIn;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Xml;
 using System.Xml.Serialization;
 using MetaVideoEditorEvolved.AddIn.Entity;
@@ -102,12 +104,12 @@ namespace ReaderXBMC
                     Movie movie = new Movie();
 
                     movie.Countries = result.country == null ? new List<string>() : new List<string>(result.country);
-                    movie.Duration = string.IsNullOrEmpty(result.runtime) ? 0 : int.Parse(result.runtime);
+                    movie.Duration = string.IsNullOrEmpty(result.runtime) ? 0 : int.Parse(Regex.Match(result.runtime, @"\d+").Value);
                     movie.Genres = result.genre == null ? new List<string>() : new List<string>(result.genre);
                     movie.MPAARating = result.mpaa;
                     movie.OriginalTitle = result.originaltitle;
                     movie.Overview = result.plot;
-                    movie.Rating = string.IsNullOrEmpty(result.rating) ? 0 : float.Parse(result.rating.ToString());
+                    movie.Rating = string.IsNullOrEmpty(result.rating) ? 0 : float.Parse(result.rating.ToString(), CultureInfo.InvariantCulture);
                     movie.SortTitle = result.sorttitle;
                     movie.Studios = result.studio == null ? new List<string>() : new List<string>(result.studio);
                     movie.Title = result.title;
@@ -222,7 +224,7 @@ namespace ReaderXBMC
                     serie.Id = result.id;
                     serie.Name = result.title;
                     serie.Overview = result.plot;
-                    serie.Rating = string.IsNullOrEmpty(result.rating) ? 0 : float.Parse(result.rating);
+                    serie.Rating = string.IsNullOrEmpty(result.rating) ? 0 : float.Parse(result.rating, CultureInfo.InvariantCulture);
                     serie.Studios = result.studio == null ? new List<string>() : new List<string>(result.studio);
                     serie.Year = string.IsNullOrEmpty(result.year) ? 0 : int.Parse(result.year);
                     serie.Posters = new List<Uri>();
@@ -320,7 +322,8 @@ namespace ReaderXBMC
                     diSeason = diSeason.Parent;
                 }
 
-                string result = diSeason.Name.Split(' ')[1];
+                // "Season 3", "Season3" ; sans numéro ("Specials") : la saison 0
+                string result = Regex.Match(diSeason.Name, @"\d+").Value.PadLeft(1, '0');
 
                 Season season = new Season
                 {
@@ -372,7 +375,7 @@ namespace ReaderXBMC
                     episode.Name = result.title;
                     episode.Number = string.IsNullOrEmpty(result.episode) ? 0 : int.Parse(result.episode);
                     episode.Overview = result.plot;
-                    episode.Rating = string.IsNullOrEmpty(result.rating) ? 0 : float.Parse(result.rating);
+                    episode.Rating = string.IsNullOrEmpty(result.rating) ? 0 : float.Parse(result.rating, CultureInfo.InvariantCulture);
                     episode.SeasonNumber = string.IsNullOrEmpty(result.season) ? 0 : int.Parse(result.season);
 
                     episode.FirstAired = result.aired;

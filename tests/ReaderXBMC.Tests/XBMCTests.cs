@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -16,16 +17,21 @@ namespace ReaderXBMC.Tests
         private readonly string folder = Path.Combine(Path.GetTempPath(), "ReaderXBMC.Tests." + Guid.NewGuid());
         private readonly string settingsFile = Path.Combine(Path.GetDirectoryName(typeof(XBMC).Assembly.Location), "ReaderXBMC.config.xml");
         private readonly string logFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "XbmcReader.log");
+        private readonly CultureInfo culture = CultureInfo.CurrentCulture;
 
         public XBMCTests()
         {
             Directory.CreateDirectory(this.folder);
             File.Delete(this.settingsFile);
             File.Delete(this.logFile);
+
+            // The .nfo files write ratings with a dot, whatever the culture.
+            CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
         }
 
         public void Dispose()
         {
+            CultureInfo.CurrentCulture = this.culture;
             Directory.Delete(this.folder, true);
             File.Delete(this.settingsFile);
             File.Delete(this.logFile);
@@ -37,7 +43,7 @@ namespace ReaderXBMC.Tests
         public void ReadMovie_ReadsNfoImagesTrailersAndCast()
         {
             this.Write("movie.nfo", "<movie><title>Alien</title><originaltitle>Alien, le 8e passager</originaltitle><sorttitle>Alien 1</sorttitle>"
-                + "<rating>8.5</rating><year>1979</year><runtime>117</runtime><mpaa>R</mpaa><plot>Nostromo</plot><thumb>skipped</thumb>"
+                + "<rating>8.5</rating><year>1979</year><runtime>117 min</runtime><mpaa>R</mpaa><plot>Nostromo</plot><thumb>skipped</thumb>"
                 + "<genre>Horror</genre><genre>SF</genre><country>USA</country><studio>Fox</studio><director>Ridley Scott</director>"
                 + "<actor><name>Sigourney Weaver</name><role>Ripley</role></actor><actor><name>Tom Skerritt</name><role>Dallas</role></actor></movie>");
             this.CreateEmptyFiles("movie.tbn", "movie-trailer.mkv", "fanart.jpg", "extrafanart/fanart1.jpg", ".actor/Sigourney_Weaver.tbn");
@@ -77,21 +83,22 @@ namespace ReaderXBMC.Tests
         {
             this.CreateEmptyFiles("season03.tbn");
             Directory.CreateDirectory(Path.Combine(this.folder, "Season 3"));
+            XBMC reader = new XBMC();
 
-            Season season = new XBMC().ReadSeason(Path.Combine(this.folder, "Season 3"));
+            Season season = reader.ReadSeason(Path.Combine(this.folder, "Season 3"));
 
             Assert.Equal(3, season.Number);
             Assert.Equal(new[] { this.Uri("season03.tbn") }, season.Images);
+            Assert.Equal(new[] { 3, 0 }, new[] { "Season3", "Specials" }.Select(name => reader.ReadSeason(Path.Combine(this.folder, name)).Number));
         }
 
         [Fact]
-        public void ReadSeason_WithoutNumber_ThrowsAndTracesTheError()
+        public void ReadMovie_WithBrokenNfo_ThrowsAndTracesTheError()
         {
-            string specials = Path.Combine(this.folder, "Specials");
-            Directory.CreateDirectory(specials);
+            this.Write("movie.nfo", "<movie>");
 
-            Assert.Throws<IndexOutOfRangeException>(() => new XBMC().ReadSeason(specials));
-            Assert.Contains("Error Exception XBMC ReadSeason mediaLocation=" + specials + " (System.IndexOutOfRangeException", File.ReadAllText(this.logFile));
+            Assert.Throws<InvalidOperationException>(() => new XBMC().ReadMovie(this.folder));
+            Assert.Contains("Error Exception is occured for " + this.folder + " : ", File.ReadAllText(this.logFile));
         }
 
         [Fact]
