@@ -109,7 +109,7 @@ namespace ReaderXBMC
                     movie.MPAARating = result.mpaa;
                     movie.OriginalTitle = result.originaltitle;
                     movie.Overview = result.plot;
-                    movie.Rating = string.IsNullOrEmpty(result.rating) ? 0 : float.Parse(result.rating.ToString(), CultureInfo.InvariantCulture);
+                    movie.Rating = string.IsNullOrEmpty(result.rating) ? 0 : float.Parse(result.rating, CultureInfo.InvariantCulture);
                     movie.SortTitle = result.sorttitle;
                     movie.Studios = result.studio == null ? new List<string>() : new List<string>(result.studio);
                     movie.Title = result.title;
