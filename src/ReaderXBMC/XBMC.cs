@@ -250,9 +250,9 @@ namespace ReaderXBMC
 
                     if (Directory.Exists(Path.Combine(diSerie.FullName, ExtraFanArtDirectory)))
                     {
-                        foreach (FileInfo fiMovieExtraFanArt in new DirectoryInfo(Path.Combine(diSerie.FullName, ExtraFanArtDirectory)).GetFiles("fanart*"))
+                        foreach (FileInfo fiSerieExtraFanArt in new DirectoryInfo(Path.Combine(diSerie.FullName, ExtraFanArtDirectory)).GetFiles("fanart*"))
                         {
-                            serie.Backdrops.Add(new Uri(fiMovieExtraFanArt.FullName));
+                            serie.Backdrops.Add(new Uri(fiSerieExtraFanArt.FullName));
                         }
                     }
 
