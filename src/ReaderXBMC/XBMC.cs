@@ -56,7 +56,7 @@ namespace ReaderXBMC
 
         #endregion
 
-        #region Region "Public Methods"
+        #region Public Methods
 
         /// <summary>
         /// Représente si la vue supporte le bouton option
