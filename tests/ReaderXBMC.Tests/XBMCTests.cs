@@ -37,7 +37,7 @@ namespace ReaderXBMC.Tests
             File.Delete(this.logFile);
         }
 
-        #region Read jobs
+        #region Read Methods
 
         [Fact]
         public void ReadMovie_ReadsNfoImagesTrailersAndCast()
